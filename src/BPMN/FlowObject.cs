@@ -1,0 +1,6 @@
+namespace PrireNor.PM.BPMN
+{
+    public class FlowObject : GraphicalElement
+    {
+    }
+}
