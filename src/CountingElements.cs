@@ -95,8 +95,6 @@ namespace PrireNor.PM.CustomProperties
 
             xmlContent.AppendFormat("</Items>");
             XmlDocument doc = new XmlDocument();
-            // Names go into attributes unescaped, so a quote, ampersand or angle bracket in a
-            // pool, diagram or subprocess name makes LoadXml throw.
             doc.LoadXml(xmlContent.ToString());
 
             return doc;
@@ -129,7 +127,7 @@ namespace PrireNor.PM.CustomProperties
 
             if (totalElements > 0)
             {
-                xmlContent.AppendFormat("<Item type=\"{0}\" name=\"{1}\" totalElements=\"{2}\">", type, name, totalElements);
+                xmlContent.AppendFormat("<Item type=\"{0}\" name=\"{1}\" totalElements=\"{2}\">", type, System.Security.SecurityElement.Escape(name), totalElements);
                 AddElements(xmlContent, dict);
                 xmlContent.Append("</Item>");
             }

@@ -51,5 +51,20 @@ namespace PrireNor.PM.CustomProperties.Tests
             Assert.Equal("8", items[4].GetAttribute("totalElements"));
             Assert.Equal("3", Count(items[4], "Task"));
         }
+
+        [Fact]
+        public void GetCountKeepsAmpersandAndQuoteInNames()
+        {
+            Pool pool = new Pool();
+            pool.Name = "Sales & \"Billing\"";
+            pool.ProcessRef.GraphicalElements.Add(new Task());
+            BusinessProcessDiagram diagram = new BusinessProcessDiagram();
+            diagram.Name = "Order <A>";
+            diagram.Pools.Add(pool);
+
+            XmlDocument report = new CountingElements().GetCount(new List<BusinessProcessDiagram> { diagram });
+
+            Assert.Equal("Sales & \"Billing\" - Order <A>", ((XmlElement)report.DocumentElement.FirstChild).GetAttribute("name"));
+        }
     }
 }
