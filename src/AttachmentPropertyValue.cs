@@ -27,9 +27,7 @@ namespace PrireNor.PM.CustomProperties
         override public void CopyFrom(object obj)
         {
             base.CopyFrom(obj);
-            // Hard cast: a plain CustomPropertyValue passed here throws InvalidCastException after
-            // the base fields are already copied; a null passes through.
-            AttachmentPropertyValue prototype = (AttachmentPropertyValue)obj;
+            AttachmentPropertyValue prototype = obj as AttachmentPropertyValue;
             if (prototype != null)
             {
                 this.displayName = prototype.displayName;

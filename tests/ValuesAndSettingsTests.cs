@@ -27,6 +27,22 @@ namespace PrireNor.PM.CustomProperties.Tests
         }
 
         [Fact]
+        public void AttachmentCopyFromAPlainValueCopiesContentAndIdAndKeepsDisplayName()
+        {
+            CustomPropertyValue value = new CustomPropertyValue();
+            value.CustomPropertyId = Guid.NewGuid();
+            value.Content = "new";
+            AttachmentPropertyValue attachment = new AttachmentPropertyValue();
+            attachment.DisplayName = "Manual";
+
+            attachment.CopyFrom(value);
+
+            Assert.Equal(value.CustomPropertyId, attachment.CustomPropertyId);
+            Assert.Equal("new", attachment.Content);
+            Assert.Equal("Manual", attachment.DisplayName);
+        }
+
+        [Fact]
         public void DocumentationSettingsFindsProcessesAndCloneSharesElementLists()
         {
             Pool pool = new Pool();
