@@ -99,8 +99,7 @@ namespace PrireNor.PM.CustomProperties
                 // none.
                 foreach (ProcessDocSettings elem in prototype.Settings)
                 {
-                    // Each item is cloned, but ProcessDocSettings clones share their element list,
-                    // so edits to a process's elements show in both copies.
+                    // Each item is cloned with its own element list.
                     list.Add((ProcessDocSettings)elem.Clone());
                 }
                 this.settings = list;

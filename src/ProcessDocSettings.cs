@@ -47,9 +47,7 @@ namespace PrireNor.PM.CustomProperties
             ProcessDocSettings prototype = obj as ProcessDocSettings;
             if (prototype != null)
             {
-                // Clone shares this list with the prototype, so adding or removing elements in one
-                // changes the other.
-                this.elements = prototype.elements; //it should be a reference
+                this.elements = new List<GraphicalElement>(prototype.Elements); // the elements themselves stay references
                 this.process = prototype.process; // it should be a reference
             }
         }

@@ -43,7 +43,7 @@ namespace PrireNor.PM.CustomProperties.Tests
         }
 
         [Fact]
-        public void DocumentationSettingsFindsProcessesAndCloneSharesElementLists()
+        public void DocumentationSettingsFindsProcessesAndCloneCopiesElementLists()
         {
             Pool pool = new Pool();
             ProcessDocSettings process = new ProcessDocSettings();
@@ -61,7 +61,10 @@ namespace PrireNor.PM.CustomProperties.Tests
             DocumentationSettings copy = (DocumentationSettings)settings.Clone();
             Assert.Same(pool, copy.Element);
             Assert.NotSame(process, copy.Settings[0]);
-            Assert.Same(process.Elements, copy.Settings[0].Elements);
+            Assert.Same(process.Elements[0], copy.Settings[0].Elements[0]);
+            copy.Settings[0].Elements.Add(new Task());
+            Assert.Equal(2, copy.Settings[0].Elements.Count);
+            Assert.Single(process.Elements);
             Assert.True(copy.ExistSetting(pool.Id));
         }
     }
