@@ -19,7 +19,7 @@ namespace PrireNor.PM.CustomProperties
         /// <summary>
         /// Atributes
         /// </summary>
-        private List<PrireNor.PM.CustomProperties.Element> elements;
+        private List<Element> elements;
         /// <summary>
         /// Values are expected to be List&lt;CustomPropertyValue&gt;; entries of any other type are
         /// skipped by GetCustomPropertyValue.
@@ -29,13 +29,13 @@ namespace PrireNor.PM.CustomProperties
         /// <summary>
         /// Properties
         /// </summary>
-        public List<PrireNor.PM.CustomProperties.Element> Elements
+        public List<Element> Elements
         {
             get 
             {
                 if (elements == null)
                 {
-                    elements = new List<PrireNor.PM.CustomProperties.Element>();
+                    elements = new List<Element>();
                 }
                 return elements; 
             }
