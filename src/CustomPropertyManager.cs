@@ -138,7 +138,7 @@ namespace PrireNor.PM.CustomProperties
                     elements = list;
                 }
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 // Rethrows with the original stack trace.
                 throw;
@@ -203,7 +203,7 @@ namespace PrireNor.PM.CustomProperties
 
                 return doc;
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 throw;
             }
